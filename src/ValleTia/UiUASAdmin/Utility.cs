@@ -1,0 +1,10 @@
+using DRAVEVIO.Robotics.RobotStudio.Environment;
+
+namespace ValleTia.UiUASAdmin
+{
+    #region Delegates
+    public delegate void PropListEventHandler(object sender, PropListEventArgs e);
+    public delegate void PropListCheckEventHandler(object sender, PropListCheckEventArgs e);
+    #endregion
+    
+}
