@@ -8,9 +8,6 @@ using ListViewEx;
 
 namespace ValleTia.UiUASAdmin
 {
-    public delegate void PropListEventHandler(object sender, PropListEventArgs e);
-    public delegate void PropListCheckEventHandler(object sender, PropListCheckEventArgs e);
-
 	/// <summary>
 	/// User control that shows a selector over two grant lists and a description pane, and
 	/// re-raises list events as PropList events.

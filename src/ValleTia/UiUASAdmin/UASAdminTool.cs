@@ -515,6 +515,8 @@ namespace ValleTia.UiUASAdmin
 								list_item.TypeList = appItem.TypeList;
 								list_item.OptValueType = appItem.Valuetype.ToString();
 								list_item.OptValue = appItem.Value;
+								list_item.MinValue = appItem.MinValue;
+								list_item.MaxValue = appItem.MaxValue;
 
 								grantsPropCtrl1.AddListItem(PropListCtrl.PropView.SecondaryListView, list_item, check_state);
 							}

@@ -70,8 +70,8 @@ namespace ValleTia.UiUASAdmin
 	}
 
 	// Schema structures
-    [XmlRoot("UAS_Grants", Namespace="urn:abb-robotics-uas-grants")]
-    public class UAS_GrantsRoot
+    [XmlRoot("UAS_Grants", Namespace="urn:dravevio-robotics-uas-grants")]
+    public partial class UAS_GrantsRoot
     {
 		#region Member variables
 
@@ -226,8 +226,8 @@ namespace ValleTia.UiUASAdmin
 	/// Shares the grants namespace with UAS_Grants but has its own root element. It holds groups of
 	/// application grants rather than grants directly.
 	/// </summary>
-	[XmlRoot("UAS_ApplicationGrants", Namespace="urn:abb-robotics-uas-grants")]
-    public class UAS_ApplicationGrantsRoot
+	[XmlRoot("UAS_ApplicationGrants", Namespace="urn:dravevio-robotics-uas-grants")]
+    public partial class UAS_ApplicationGrantsRoot
 	{
 		#region Member variables
 		private UASApplicationGrantsGroup[] _applicationGrantGroup;
@@ -296,7 +296,7 @@ namespace ValleTia.UiUASAdmin
 	/// One ApplicationGrants element. Its version and resourceID describe the group itself, not its
 	/// grants.
 	/// </summary>
-	public class UASApplicationGrantsGroup
+	public partial class UASApplicationGrantsGroup
 	{
 		#region Member variables
 
@@ -438,7 +438,7 @@ namespace ValleTia.UiUASAdmin
 		#endregion
 	}
 
-	public class UASApplicationGrant
+	public partial class UASApplicationGrant
 	{
 		#region Member variables
 

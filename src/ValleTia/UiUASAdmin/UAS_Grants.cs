@@ -9,26 +9,9 @@ namespace ValleTia.UiUASAdmin
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("UAS_Grants", Namespace = "urn:dravevio-robotics-uas-grants", IsNullable = false)]
     public partial class UAS_GrantsRoot
     {
 
-        private UASApplicationGrant[] builtinApplicationGrantsField;
-
-        /// <remarks/>
-        [System.Xml.Serialization.XmlArrayAttribute("BuiltinApplicationGrants", IsNullable = false)]
-        [System.Xml.Serialization.XmlArrayItemAttribute("ApplicationGrant", typeof(UASApplicationGrant), IsNullable = false)]
-        public UASApplicationGrant[] BuiltinApplicationGrants
-        {
-            get
-            {
-                return builtinApplicationGrantsField;
-            }
-            set
-            {
-                builtinApplicationGrantsField = value;
-            }
-        }
     }
     #endregion
 
@@ -38,25 +21,9 @@ namespace ValleTia.UiUASAdmin
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlRootAttribute("UAS_Grants", Namespace = "urn:dravevio-robotics-uas-grants", IsNullable = false)]
     public partial class UAS_ApplicationGrantsRoot
     {
 
-        private UASApplicationGrantsGroup[] applicationGrantGroupField;
-
-        /// <remarks/>
-        [System.Xml.Serialization.XmlArrayItemAttribute("ApplicationGrants", IsNullable = false)]
-        public UASApplicationGrantsGroup[] ApplicationGrantGroup
-        {
-            get
-            {
-                return this.applicationGrantGroupField;
-            }
-            set
-            {
-                this.applicationGrantGroupField = value;
-            }
-        }
     }
     #endregion
 
@@ -69,22 +36,6 @@ namespace ValleTia.UiUASAdmin
     [System.Xml.Serialization.XmlTypeAttribute("ApplicationGrants")]
     public partial class UASApplicationGrantsGroup
     {
-        private UASApplicationGrant[] applicationGrantsField;
-
-
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ApplicationGrant", IsNullable = false)]
-        public UASApplicationGrant[] ApplicationGrants
-        {
-            get
-            {
-                return this.applicationGrantsField;
-            }
-            set
-            {
-                this.applicationGrantsField = value;
-            }
-        }
     }
     #endregion
 
@@ -116,114 +67,6 @@ namespace ValleTia.UiUASAdmin
     public partial class UASApplicationGrant
     {
 
-        private UASApplicationGrantListValue listValueField;
-
-        private UASVersion startVersionField;
-
-        private UASVersion endVersionField;
-
-        private string keyField;
-
-        private UASValueType valueTypeField;
-
-        private long minValueField;
-
-        private long maxValueField;
-
-        /// <remarks/>
-        public UASApplicationGrantListValue ListValue
-        {
-            get
-            {
-                return this.listValueField;
-            }
-            set
-            {
-                this.listValueField = value;
-            }
-        }
-
-        /// <remarks/>
-        public UASVersion StartVersion
-        {
-            get
-            {
-                return this.startVersionField;
-            }
-            set
-            {
-                this.startVersionField = value;
-            }
-        }
-
-        /// <remarks/>
-        public UASVersion EndVersion
-        {
-            get
-            {
-                return this.endVersionField;
-            }
-            set
-            {
-                this.endVersionField = value;
-            }
-        }
-
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public string key
-        {
-            get
-            {
-                return this.keyField;
-            }
-            set
-            {
-                this.keyField = value;
-            }
-        }
-
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public UASValueType valueType
-        {
-            get
-            {
-                return this.valueTypeField;
-            }
-            set
-            {
-                this.valueTypeField = value;
-            }
-        }
-
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public long minValue
-        {
-            get
-            {
-                return this.minValueField;
-            }
-            set
-            {
-                this.minValueField = value;
-            }
-        }
-
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public long maxValue
-        {
-            get
-            {
-                return this.maxValueField;
-            }
-            set
-            {
-                this.maxValueField = value;
-            }
-        }
     }
     #endregion
 

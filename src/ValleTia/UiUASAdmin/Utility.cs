@@ -1,5 +1,3 @@
-using DRAVEVIO.Robotics.RobotStudio.Environment;
-
 namespace ValleTia.UiUASAdmin
 {
     #region Delegates

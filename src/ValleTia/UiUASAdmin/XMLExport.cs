@@ -37,7 +37,7 @@ namespace ValleTia.UiUASAdmin
                     w.WriteStartElement("UAS_Groups");
                     // Written as a plain attribute, so the unprefixed child elements fall into
                     // this namespace for the validator.
-                    w.WriteAttributeString("xmlns", "urn:abb-robotics-uas-groups");
+                    w.WriteAttributeString("xmlns", "urn:dravevio-robotics-uas-groups");
                     w.WriteAttributeString("uas_version", uasVersion);
                     w.WriteAttributeString("readonly", readOnly ? "true" : "false");
                     
@@ -85,7 +85,7 @@ namespace ValleTia.UiUASAdmin
                 string xmlString = Encoding.GetEncoding("iso-8859-1").GetString(ms.ToArray());
 
                 XMLValidator validator = new XMLValidator();
-                bool valid = validator.ValidateXML(xmlString, UASCommon.GroupsSchemaFile, "urn:abb-robotics-uas-groups");
+                bool valid = validator.ValidateXML(xmlString, UASCommon.GroupsSchemaFile, "urn:dravevio-robotics-uas-groups");
                 if (!valid)
                 {
                     return "E_FAIL";
@@ -110,7 +110,7 @@ namespace ValleTia.UiUASAdmin
 					w.WriteStartDocument();
 					w.WriteComment(comments);
 					w.WriteStartElement("UAS_Users");
-					w.WriteAttributeString("xmlns", "urn:abb-robotics-uas-users");
+					w.WriteAttributeString("xmlns", "urn:dravevio-robotics-uas-users");
 					w.WriteStartElement("UserList");
 					foreach (User user in users.Values)
 					{
@@ -142,7 +142,7 @@ namespace ValleTia.UiUASAdmin
 
 				XMLValidator validator = new XMLValidator();
 				// Validated against the users schema. Any mismatch discards the whole document.
-				bool valid = validator.ValidateXML(xmlString, UASCommon.UsersSchemaFile, "urn:abb-robotics-uas-users");
+				bool valid = validator.ValidateXML(xmlString, UASCommon.UsersSchemaFile, "urn:dravevio-robotics-uas-users");
 				if (!valid)
 				{
 					return "E_FAIL";

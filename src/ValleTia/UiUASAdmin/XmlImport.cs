@@ -8,8 +8,6 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 
-using DRAVEVIO.Robotics.RobotStudio.Environment;
-
 namespace ValleTia.UiUASAdmin
 {
     public class XmlImport
