@@ -19,20 +19,21 @@ namespace UasAdminExample
         public static void Main(string[] args)
         {
             string folder = Path.GetFullPath(args.Length > 0 ? args[0] : Path.Combine("stubs", "controller"));
-            UASAdminTool tool = Open(folder);
+            XmlImport import;
+            UASAdminTool tool = Open(folder, out import);
             if (tool == null)
                 return;
             if (tool.ShowDialog() == DialogResult.OK)
-                Save(folder, tool);
+                Save(folder, tool, import);
         }
 
         /// <summary>
         /// Loads the controller folder, asks for a login and returns the admin tool over it, or
-        /// null when the login is cancelled.
+        /// null when the login is cancelled. The importer keeps what was read beside the tables.
         /// </summary>
-        public static UASAdminTool Open(string folder)
+        public static UASAdminTool Open(string folder, out XmlImport import)
         {
-            XmlImport import = new XmlImport();
+            import = new XmlImport();
             string appGrantsXml = Read(folder, "UAS_ApplicationGrants.xml");
             UASGrantsDefinition grants = import.LoadGrantsDefinition(Read(folder, "UAS_Grants.xml"), appGrantsXml) ?? new UASGrantsDefinition();
             Hashtable appGrants = import.LoadCustomAppGrants(appGrantsXml, grants);
@@ -45,24 +46,21 @@ namespace UasAdminExample
             if (!LogIn(ctrlName, users))
                 return null;
 
-            UASAdminTool tool = new UASAdminTool(ctrlName, users, groups, appGrants, grants, grantsText, appGrantsText,
+            return new UASAdminTool(ctrlName, users, groups, appGrants, grants, grantsText, appGrantsText,
                 import.GetReadOnly(), true, new SpecialCharValidator());
-            tool.Tag = import;
-            return tool;
         }
 
         /// <summary>
         /// Writes the tool's users and groups to the controller folder, with the read-only flag,
         /// version and comments the folder had.
         /// </summary>
-        public static void Save(string folder, UASAdminTool tool)
+        public static void Save(string folder, UASAdminTool tool, XmlImport import)
         {
-            XmlImport import = (XmlImport)tool.Tag;
             string usersXml = XmlExport.UsersToXml(tool.Users, import.GetUsersComments());
             string groupsXml = XmlExport.GroupsToXml(tool.Groups, import.GetGroupsComments(), import.GetReadOnly(), import.GetUASVersion());
             if (usersXml == "E_FAIL" || groupsXml == "E_FAIL")
             {
-                MessageBox.Show("The users and groups could not be written to the controller.", ctrlNameTitle(folder), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("The users and groups could not be written to the controller.", Path.GetFileName(folder), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             File.WriteAllText(Path.Combine(folder, "UAS_Users.xml"), usersXml, m_encoding);
@@ -91,11 +89,6 @@ namespace UasAdminExample
                     MessageBox.Show("Login failed: unknown user, wrong password or a disabled user.", ctrlName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
-        }
-
-        private static string ctrlNameTitle(string folder)
-        {
-            return Path.GetFileName(folder);
         }
 
         /// <summary>

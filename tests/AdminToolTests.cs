@@ -17,11 +17,12 @@ public class AdminToolTests
 {
     private readonly string m_folder = Ui.CopyController();
     private readonly UASAdminTool m_tool;
+    private XmlImport m_import;
 
     public AdminToolTests()
     {
         UASAdminTool tool = null;
-        Ui.Answering(() => tool = Program.Open(m_folder), Ui.Click("Default User"));
+        Ui.Answering(() => tool = Program.Open(m_folder, out m_import), Ui.Click("Default User"));
         m_tool = tool;
         m_tool.Show();
     }
@@ -207,7 +208,7 @@ public class AdminToolTests
         string groupsFile = Path.Combine(m_folder, "UAS_Groups.xml");
         File.WriteAllText(groupsFile, File.ReadAllText(groupsFile).Replace("readonly=\"false\"", "readonly=\"true\""));
         UASAdminTool tool = null;
-        Ui.Answering(() => tool = Program.Open(m_folder), Ui.Click("Default User"));
+        Ui.Answering(() => tool = Program.Open(m_folder, out m_import), Ui.Click("Default User"));
         tool.Show();
         Ui.Field<TabControl>(tool, "tabControl").SelectedTab = Ui.Field<TabPage>(tool, "tabGroups");
         Select(Ui.Field<ListView>(tool, "groupsList"), "Operators");
@@ -361,13 +362,14 @@ public class AdminToolTests
         Click("buttonOK");
         Assert.Equal(DialogResult.OK, m_tool.DialogResult);
         string users = XmlTests.Describe(m_tool.Users), groups = XmlTests.Describe(m_tool.Groups);
-        Program.Save(m_folder, m_tool);
+        Program.Save(m_folder, m_tool, m_import);
 
         UASAdminTool again = null;
-        Ui.Answering(() => again = Program.Open(m_folder), Ui.Click("Default User"));
+        Ui.Answering(() => again = Program.Open(m_folder, out m_import), Ui.Click("Default User"));
         Assert.Equal(users, XmlTests.Describe(again.Users));
         Assert.Equal(groups, XmlTests.Describe(again.Groups));
         Assert.StartsWith("<!-- Stand-in for the controller", File.ReadAllText(Path.Combine(m_folder, "UAS_Users.xml")).Split('\n')[1]);
+        Assert.Equal(new object[] { "1.0", false }, new object[] { m_import.GetUASVersion(), m_import.GetReadOnly() });
     }
 
     [Fact]
@@ -375,11 +377,11 @@ public class AdminToolTests
     {
         var messages = new List<string>();
         UASAdminTool tool = m_tool;
-        Ui.Answering(() => tool = Program.Open(m_folder), LogIn("Admin", "wrong"), Ui.Message(messages, "OK"),
+        Ui.Answering(() => tool = Program.Open(m_folder, out m_import), LogIn("Admin", "wrong"), Ui.Message(messages, "OK"),
             LogIn("Operator", "operator"), Ui.Message(messages, "OK"), LogIn("Admin", "admin123"));
         Assert.Equal(2, messages.Count);
         Assert.NotNull(tool);
-        Ui.Answering(() => tool = Program.Open(m_folder), Ui.Click("Cancel"));
+        Ui.Answering(() => tool = Program.Open(m_folder, out m_import), Ui.Click("Cancel"));
         Assert.Null(tool);
     }
 
