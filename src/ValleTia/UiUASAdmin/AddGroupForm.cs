@@ -43,12 +43,7 @@ namespace ValleTia.UiUASAdmin
 			else if (name != m_oldName && m_groups.Contains(name))
 				error = "NameAlreadyTaken";
 
-			if (error != null)
-			{
-				UASAdminTool.ShowErrorMessageBox(error);
-				return false;
-			}
-			return true;
+			return IsWithoutError(error);
 		}
 	}
 }

@@ -65,12 +65,7 @@ namespace ValleTia.UiUASAdmin
 			else if (password != textBoxRetype.Text)
 				error = "PasswordsDidNotMatch";
 
-			if (error != null)
-			{
-				UASAdminTool.ShowErrorMessageBox(error);
-				return false;
-			}
-			return true;
+			return IsWithoutError(error);
 		}
 	}
 }

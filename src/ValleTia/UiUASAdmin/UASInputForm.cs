@@ -80,6 +80,19 @@ namespace ValleTia.UiUASAdmin
 		}
 
 		/// <summary>
+		/// True without an error; otherwise shows the error's message, named in UASStrings.
+		/// </summary>
+		protected static bool IsWithoutError(string error)
+		{
+			if (error != null)
+			{
+				UASAdminTool.ShowErrorMessageBox(error);
+				return false;
+			}
+			return true;
+		}
+
+		/// <summary>
 		/// True when the whole name matches UASAdminTool.regularExpression.
 		/// </summary>
 		protected static bool IsNameWellFormed(string name)
