@@ -131,15 +131,16 @@ static class Ui
         owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
     }
 
+    public static readonly string Controller = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "controller");
+
     /// <summary>
-    /// A fresh copy of the stand-in controller folder.
+    /// A fresh copy of the stand-in controller folder, in a folder of its own.
     /// </summary>
     public static string CopyController()
     {
-        string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "controller");
         string folder = Path.Combine(Path.GetTempPath(), "uas-" + Guid.NewGuid().ToString("N"), "controller");
         Directory.CreateDirectory(folder);
-        foreach (string file in Directory.GetFiles(source))
+        foreach (string file in Directory.GetFiles(Controller))
             System.IO.File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
         return folder;
     }

@@ -6,11 +6,9 @@ using Xunit;
 
 public class XmlTests
 {
-    private static readonly string Folder = Ui.CopyController();
-
     private static string Read(string file)
     {
-        return File.ReadAllText(Path.Combine(Folder, file));
+        return File.ReadAllText(Path.Combine(Ui.Controller, file));
     }
 
     [Fact]
