@@ -126,11 +126,6 @@ static class Ui
         return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
     }
 
-    public static void Call(object owner, string method, params object[] args)
-    {
-        owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
-    }
-
     public static readonly string Controller = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "controller");
 
     /// <summary>
