@@ -16,7 +16,7 @@ using Xunit;
 public class AdminToolTests
 {
     private readonly string m_folder = Ui.CopyController();
-    private readonly UASAdminTool m_tool;
+    private UASAdminTool m_tool;
     private XmlImport m_import;
 
     public AdminToolTests()
@@ -121,12 +121,13 @@ public class AdminToolTests
     {
         var messages = new List<string>();
         Ui.Answering(() => Click("buttonAddNewUser"),
-            Ui.Steps(Ui.Type("OK", "Admin", "a", "a"), Ui.Type("OK", "Carl", "a", "b"), Ui.Type("OK", "Carl-1", "a", "a"),
+            Ui.Steps(Ui.Type("OK", "Admin", "a", "a"), Ui.Type("OK", "Carl", "a", "b"), Ui.Type("OK", "Carl-1", "a", "a"), Ui.Type("OK", "", "a", "a"),
                 Ui.Type("OK", "Cärl", "a", "a"), Ui.Type("OK", "Carl", new string('a', 17), new string('a', 17)), Ui.Click("Cancel")),
-            Ui.Message(messages, "OK"), Ui.Message(messages, "OK"), Ui.Message(messages, "OK"), Ui.Message(messages, "OK"), Ui.Message(messages, "OK"));
+            Ui.Message(messages, "OK"), Ui.Message(messages, "OK"), Ui.Message(messages, "OK"), Ui.Message(messages, "OK"), Ui.Message(messages, "OK"), Ui.Message(messages, "OK"));
         Assert.Collection(messages,
             m => Assert.StartsWith("Can not add duplicate name", m),
             m => Assert.StartsWith("Password did not match", m),
+            m => Assert.StartsWith("A property contains illegal characters", m),
             m => Assert.StartsWith("A property contains illegal characters", m),
             m => Assert.StartsWith("Internal support for Non-ascii", m),
             m => Assert.StartsWith("Unable to apply due to password", m));
@@ -177,7 +178,10 @@ public class AdminToolTests
     {
         ShowTab("tabGroups");
         ListView groups = Field<ListView>("groupsList");
-        Ui.Answering(() => Click("buttonAddNewGroup"), Ui.Type("OK", "Welders"));
+        var messages = new List<string>();
+        Ui.Answering(() => Click("buttonAddNewGroup"), Ui.Steps(Ui.Type("OK", ""), Ui.Type("OK", "Welders")), Ui.Message(messages, "OK"));
+        Assert.StartsWith("A property contains illegal characters", messages.Single());
+        Assert.DoesNotContain("", Texts(groups));
         Assert.Contains("Welders", Texts(groups));
         Assert.Empty(Group("Welders").Grants);
 
@@ -197,7 +201,7 @@ public class AdminToolTests
 
         for (int i = m_tool.Groups.Count; i < 20; i++)
             m_tool.Groups.Add("Group" + i, new Group("Group" + i, new ArrayList(), new Hashtable()));
-        var messages = new List<string>();
+        messages.Clear();
         Ui.Answering(() => Click("buttonAddNewGroup"), Ui.Message(messages, "OK"));
         Assert.StartsWith("The maximal number of groups has been reached", messages.Single());
     }
@@ -350,17 +354,28 @@ public class AdminToolTests
     [Fact]
     public void OkWarnsWithoutAnAdministratorAndTheStartWritesTheEditsBack()
     {
+        // A fresh tool shown modally, as the start shows it: No keeps it open, a later OK closes it.
+        m_tool.Close();
+        Ui.Answering(() => m_tool = Program.Open(m_folder, out m_import), Ui.Click("Default User"));
         User("Admin").Enabled = false;
-        var messages = new List<string>();
-        Ui.Answering(() => Click("buttonOK"), Ui.Message(messages, "No"));
-        Assert.StartsWith("Sorry! You do not have", messages.Single());
-        Assert.True(m_tool.Visible);
-
-        User("Admin").Enabled = true;
         m_tool.Users.Add("Bob", new User("Bob", "pw", new ArrayList { "Operators" }, false));
         Group("Operators").ApplicationGrants.Add("WELD_MODE", new ApplicationGrant("WELD_MODE", "Semi"));
-        Click("buttonOK");
-        Assert.Equal(DialogResult.OK, m_tool.DialogResult);
+        var messages = new List<string>();
+        bool closed = false, openAfterNo = false;
+        m_tool.FormClosed += (sender, e) => closed = true;
+        DialogResult result = DialogResult.None;
+        Ui.Answering(() => result = m_tool.ShowDialog(),
+            form =>
+            {
+                Click("buttonOK");
+                openAfterNo = !closed;
+                User("Admin").Enabled = true;
+                Click("buttonOK");
+            },
+            Ui.Message(messages, "No"));
+        Assert.StartsWith("Sorry! You do not have", messages.Single());
+        Assert.True(openAfterNo);
+        Assert.Equal(DialogResult.OK, result);
         string users = XmlTests.Describe(m_tool.Users), groups = XmlTests.Describe(m_tool.Groups);
         Program.Save(m_folder, m_tool, m_import);
 

@@ -863,9 +863,8 @@ namespace ValleTia.UiUASAdmin
 
 				if (resultAdmin != DialogResult.Yes)
 				{
-					// buttonOK has DialogResult.OK, which would close the modal form. Setting None
-					// keeps the dialog open so the user can fix the rights.
-					DialogResult = DialogResult.None;
+					// buttonOK carries no DialogResult, so returning keeps the dialog open and the
+					// user can fix the rights.
 					return;
 				}
 			}
@@ -875,7 +874,7 @@ namespace ValleTia.UiUASAdmin
 			UpdateCustomAppGrantsHashTable();
 			UpdateCurrentGroupHashTable();
 
-			this.Close();
+			DialogResult = DialogResult.OK;
 		}
 
 		// 
@@ -1889,7 +1888,6 @@ namespace ValleTia.UiUASAdmin
             // 
             // buttonOK
             // 
-            this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             resources.ApplyResources(this.buttonOK, "buttonOK");
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);

@@ -93,11 +93,12 @@ namespace ValleTia.UiUASAdmin
 		}
 
 		/// <summary>
-		/// True when the whole name matches UASAdminTool.regularExpression.
+		/// True when the whole name matches UASAdminTool.regularExpression; a failed match is not.
 		/// </summary>
 		protected static bool IsNameWellFormed(string name)
 		{
-			return System.Text.RegularExpressions.Regex.Match(name, UASAdminTool.regularExpression).Value == name;
+			System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(name, UASAdminTool.regularExpression);
+			return match.Success && match.Value == name;
 		}
 	}
 }
