@@ -225,9 +225,16 @@ public class AdminToolTests
     public void AGroupsGrantsAreTickedAndItsApplicationGrantValuesEditedInPlace()
     {
         ShowTab("tabGroups");
+        Group("Operators").Grants.Add("UAS_OLD");
         Select(Field<ListView>("groupsList"), "Operators");
         ListView grants = PropList("grantsPropCtrl1", "uasGrantListView");
-        Assert.Equal(new[] { "Backup", "Execute program" }, grants.CheckedItems.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
+        Assert.Equal(new[] { "Backup", "Execute program", "UAS_OLD" }, grants.CheckedItems.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
+        Assert.True(Field<PropListCtrl>("grantsPropCtrl1").isCheckedItem(new PropListItem(string.Empty, string.Empty, "UAS_BACKUP", null, null)));
+        // A grant the controller does not support is left and taken again by its name.
+        Row(grants, "UAS_OLD").Checked = false;
+        Assert.DoesNotContain("UAS_OLD", Group("Operators").Grants.Cast<string>());
+        Row(grants, "UAS_OLD").Checked = true;
+        Assert.Equal(new[] { "UAS_BACKUP", "UAS_EXECUTE_PROGRAM", "UAS_OLD" }, Group("Operators").Grants.Cast<string>().OrderBy(g => g));
         Row(grants, "Edit RAPID code").Checked = true;
         Assert.Contains("UAS_RAPID_EDIT", Group("Operators").Grants.Cast<string>());
         Row(grants, "Edit RAPID code").Checked = false;
@@ -245,13 +252,23 @@ public class AdminToolTests
 
         Select(Field<ListView>("groupsList"), "Administrators");
         PropListCtrl pane = Field<PropListCtrl>("grantsPropCtrl1");
+        int shown = -1;
+        pane.ComboBoxIndexChanged += (sender, e) => shown = e.Index;
         Ui.Field<ComboBox>(pane, "GrantComboBox").SelectedIndex = 1;
+        Assert.Equal(1, shown);
         ListView appGrants = PropList("grantsPropCtrl1", "appGrantListView");
         TextBox number = Ui.Field<TextBox>(pane, "textBox");
         ClickCell(appGrants, Row(appGrants, "Maximum weld current"), 1);
         Assert.Equal("300", number.Text);
-        number.Text = "450";
-        Raise(number, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+        // Out of range, not a number, too large for an integer: each is refused and the cell blanked.
+        foreach (string refused in new[] { "450", "abc", "99999999999" })
+        {
+            if (refused != "450")
+                ClickCell(appGrants, Row(appGrants, "Maximum weld current"), 1);
+            number.Text = refused;
+            Raise(number, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+            Assert.Equal(string.Empty, Row(appGrants, "Maximum weld current").SubItems[1].Text);
+        }
         Assert.Equal("300", ((ApplicationGrant)Group("Administrators").ApplicationGrants["WELD_MAX_CURRENT"]).Value);
         ClickCell(appGrants, Row(appGrants, "Maximum weld current"), 1);
         number.Text = "200";
@@ -282,6 +299,13 @@ public class AdminToolTests
         Raise(overview, "OnColumnClick", new ColumnClickEventArgs(2));
         Assert.Equal(Texts(overview).OrderBy(t => t, System.StringComparer.CurrentCulture).ToArray().Length, overview.Items.Count);
         Assert.Equal(overview.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text).OrderBy(t => t, System.StringComparer.CurrentCulture), overview.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
+
+        // A broken grant texts file: the tool still opens and lists the grants under their names.
+        File.WriteAllText(Path.Combine(m_folder, "UAS_GrantsText.xml"), "<UASResources");
+        UASAdminTool tool = null;
+        Ui.Answering(() => tool = Program.Open(m_folder, out m_import), Ui.Click("Default User"));
+        tool.Show();
+        Assert.Equal("Administrators", Row(Ui.Field<ListView>(tool, "listViewGrantsOverview"), "UAS_ADMINISTRATION").SubItems[2].Text);
     }
 
     [Fact]

@@ -38,6 +38,8 @@ public class XmlTests
         Assert.Null(import.LoadGrantsDefinition(Read("UAS_Grants.xml").Replace("dravevio", "other"), null));
         Assert.Null(import.LoadUsers(Read("UAS_Users.xml").Replace("enabled=\"true\"", "enabled=\"yes\""), true));
         Assert.Null(import.LoadGroups(Read("UAS_Groups.xml").Replace("<GroupList>", "<Groups>").Replace("</GroupList>", "</Groups>"), true));
+        Assert.Null(import.LoadUsers(Read("UAS_Users.xml").Replace("dravevio", "other"), true));
+        Assert.Null(import.LoadCustomAppGrantsText("<UASResources"));
     }
 
     [Fact]

@@ -192,8 +192,9 @@ namespace ValleTia.UiUASAdmin
                             PropertyListView.OptValue = parseInt;
                         }
                     }
-                    catch (FormatException)
+                    catch (Exception ex) when (ex is FormatException || ex is OverflowException)
                     {
+                        e.DisplayText = String.Empty;
                         Trace.WriteLine("The string must equal System.Integer ");
                     }
                 }
@@ -328,6 +329,7 @@ namespace ValleTia.UiUASAdmin
                     break;
             }
             _isUpdatingListView = false;
+            this.ComboBoxIndexChangedActivate(sender, e);
         }
 
         private void PropListCtrl_Load(object sender, EventArgs e)
@@ -433,7 +435,7 @@ namespace ValleTia.UiUASAdmin
         }
 
         /// <summary>
-        /// Checks each toplevel item and target the item with a specified text value.
+        /// Checks each toplevel item and target the item with the specified definition.
         /// If the item is checked then the result to true else is the result false. 
         /// </summary>
         /// <param name="pItem">PropListItem set the property for which item to be checked.</param>
@@ -442,7 +444,7 @@ namespace ValleTia.UiUASAdmin
         {
             foreach (ListViewItem item in this.uasGrantListView.Items)
             {
-                if (item.Text == pItem.Definition)
+                if (((PropListItem)item.Tag).Definition == pItem.Definition)
                 {
                     if (item.Checked == true)
                     {

@@ -270,10 +270,10 @@ namespace ValleTia.UiUASAdmin
 					// same and is allowed at the limit.
 					if (table1.Count == m_maxUserCount)
 					{
-						// i counts the user being handled, so this is the number of entries after
-						// it. Example: 10 imported users, cap reached on the 4th gives 6 in the
+						// i counts the user being handled, so this is the number of entries from
+						// it on. Example: 10 imported users, cap reached on the 4th gives 7 in the
 						// message.
-						int unadded = table2.Count - i;
+						int unadded = table2.Count - i + 1;
 						string message = string.Format(UASStrings.IMPORT_MAXUSERS, Convert.ToString(m_maxUserCount), Convert.ToString(unadded));
 						MessageBox.Show(message, AppConfiguration.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 						break;
@@ -308,7 +308,7 @@ namespace ValleTia.UiUASAdmin
 					// allowed even when the table is full.
 					if (table1.Count == m_maxGroupCount)
 					{
-						int unadded = table2.Count - i;
+						int unadded = table2.Count - i + 1;
 						string message = string.Format(UASStrings.IMPORT_MAXGROUPS, Convert.ToString(m_maxGroupCount), Convert.ToString(unadded));
 						MessageBox.Show(message, AppConfiguration.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 						break;
@@ -540,7 +540,7 @@ namespace ValleTia.UiUASAdmin
 					// runs only when a custom grant table exists.
 					if (null == m_uasGrantsDefinition.BuiltinGrantsRoot.GetGrant(currentGrantName) && m_REMOVE_htCustAppGrants != null && !m_REMOVE_htCustAppGrants.Contains(currentGrantName))
 					{
-						PropListItem list_item = new PropListItem(currentGrantName, UASStrings.GrantNotSupported, string.Empty, string.Empty, string.Empty, false, null);
+						PropListItem list_item = new PropListItem(currentGrantName, UASStrings.GrantNotSupported, currentGrantName, string.Empty, string.Empty, false, null);
 						grantsPropCtrl1.AddListItem(PropListCtrl.PropView.PrimaryListView, list_item, CheckState.Checked);
 					}
 				}
@@ -1400,14 +1400,11 @@ namespace ValleTia.UiUASAdmin
 
         /// <summary>
         /// Display text comes from the grant texts, then from the custom grant texts. If the title
-        /// is still empty and there are no custom texts, the grant name is used. Returns null when
-        /// no grant texts were supplied.
+        /// is still empty and there are no custom texts, the grant name is used. Without any texts,
+        /// every grant is shown under its name.
         /// </summary>
         private PropListItem GenerateGrantListItem(string grantName)
         {
-            if (m_uasGrantsText == null)
-                return null;
-
             PropListItem tmpList = null;
             string tmpText = string.Empty;
             string tmpDescText = string.Empty;
@@ -1417,8 +1414,8 @@ namespace ValleTia.UiUASAdmin
 
                 if (m_uasGrantsDefinition.GetResourceIDs(grantName, out resIDTitle, out resIDDescription))
                 {
-                    tmpText = m_uasGrantsText.GetText(resIDTitle);
-                    tmpDescText = m_uasGrantsText.GetText(resIDDescription);
+                    tmpText = m_uasGrantsText?.GetText(resIDTitle);
+                    tmpDescText = m_uasGrantsText?.GetText(resIDDescription);
 
                     if (string.IsNullOrEmpty(tmpText))
                     {

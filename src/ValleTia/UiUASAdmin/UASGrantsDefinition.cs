@@ -680,7 +680,7 @@ namespace ValleTia.UiUASAdmin
                     // Leading whitespace is trimmed first, then every newline and tab anywhere is
                     // removed. Other spaces and carriage returns are kept. For example,
                     // "\n\tLogin\n\tname" becomes "Loginname".
-                    return RemoveTabsAndWhitespaces(resource.text.TrimStart());
+                    return RemoveTabsAndWhitespaces((resource.text ?? string.Empty).TrimStart());
                 }
             }
 

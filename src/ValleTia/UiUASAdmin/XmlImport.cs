@@ -146,7 +146,7 @@ namespace ValleTia.UiUASAdmin
                 }
                 return uasResources;
             }
-            catch (XmlException exception)
+            catch (InvalidOperationException exception)
             {
                 Trace.WriteLine("\r\n\tXML Grant file error: " + exception.Message, "Debug");
             }
@@ -219,7 +219,7 @@ namespace ValleTia.UiUASAdmin
                     {
                         // We do not want to lose any comments, 
                         // e.g. copyright information or information about adminstrative roles
-                        m_groupsComments = xmlReader.Value;
+                        m_groupsComments += xmlReader.Value;
                     }
                 }
                 xmlReader.Close();
@@ -305,7 +305,7 @@ namespace ValleTia.UiUASAdmin
                     {
                         // We do not want to lose any comments, 
                         // e.g. copyright information or information about adminstrative roles
-                        m_groupsComments = xmlReader.Value;
+                        m_groupsComments += xmlReader.Value;
                     }
                 }
                 xmlReader.Close();
@@ -401,7 +401,7 @@ namespace ValleTia.UiUASAdmin
                     {
                         // We do not want to lose any comments, 
                         // e.g. copyright information or information about adminstrative roles
-                        m_usersComments = xmlReader.Value;
+                        m_usersComments += xmlReader.Value;
                     }
                 }
                 xmlReader.Close();
