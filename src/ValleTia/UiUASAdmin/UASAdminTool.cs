@@ -60,7 +60,7 @@ namespace ValleTia.UiUASAdmin
 
 		private System.Collections.Hashtable _users;
 		private System.Collections.Hashtable _groups;
-		private System.Collections.Hashtable m_REMOVE_htCustAppGrants;
+		private System.Collections.Hashtable m_htCustAppGrants;
 
 		private System.Windows.Forms.TabControl tabControl;
 		private PropListCtrl userPropCtrl1;
@@ -102,10 +102,10 @@ namespace ValleTia.UiUASAdmin
 		private Label labelGroupsEditable;
 		private ComboBox userActivatedComboBox;
 		private bool _canDisableDefaultUser;
-		private SpecialCharValidator _specialCharValdiator;
+		private SpecialCharValidator _specialCharValidator;
 
 		public UASAdminTool(string ctrlName, Hashtable users, Hashtable groups, Hashtable custappgrants, UASGrantsDefinition grantsDefinition, UASResources grantstext, UASResources custgrantstext, 
-			bool groupsReadOnly, bool canDisableDefaultUser, SpecialCharValidator specialCharValdiator)
+			bool groupsReadOnly, bool canDisableDefaultUser, SpecialCharValidator specialCharValidator)
 		{
 			//
 			// Required for Windows Form Designer support
@@ -113,7 +113,7 @@ namespace ValleTia.UiUASAdmin
 			InitializeComponent();
 
 			this._canDisableDefaultUser = canDisableDefaultUser;
-			this._specialCharValdiator = specialCharValdiator;
+			this._specialCharValidator = specialCharValidator;
 			// This combo box is built in code and kept hidden. ListViewEx shows it as the in-place
 			// editor of the status column. Its item order must match the index checks in the
 			// end-editing handler.
@@ -136,7 +136,7 @@ namespace ValleTia.UiUASAdmin
 
 				this._users = users;
 				this._groups = groups;
-				this.m_REMOVE_htCustAppGrants = custappgrants;
+				this.m_htCustAppGrants = custappgrants;
 				m_uasGrantsDefinition = grantsDefinition;
 				m_uasGrantsText = grantstext;
 				m_uasCustGrantsText = custgrantstext;
@@ -402,7 +402,7 @@ namespace ValleTia.UiUASAdmin
 		// update group table cusom application grants hash table values
 		private void UpdateCustomAppGrantsHashTable()
 		{
-			if (null == m_REMOVE_htCustAppGrants)
+			if (null == m_htCustAppGrants)
 				return;
 			
 			// Each secondary row's Tag must be a PropListItem. Edited values are copied onto every
@@ -412,7 +412,7 @@ namespace ValleTia.UiUASAdmin
 			{
 				PropListItem item = (PropListItem)lvi.Tag;
 
-				foreach (CustomApplicationGrant custAppGrant in m_REMOVE_htCustAppGrants.Values)
+				foreach (CustomApplicationGrant custAppGrant in m_htCustAppGrants.Values)
 				{
 					foreach (CustomApplicationGrantItem custAppItem in custAppGrant.CustomAppGrantItems)
 					{
@@ -477,9 +477,9 @@ namespace ValleTia.UiUASAdmin
 						grantsPropCtrl1.AddListItem(PropListCtrl.PropView.PrimaryListView, list_item, check_state);
 					}
 				}
-				if (m_REMOVE_htCustAppGrants != null)
+				if (m_htCustAppGrants != null)
 				{
-					foreach (CustomApplicationGrant grant in m_REMOVE_htCustAppGrants.Values)
+					foreach (CustomApplicationGrant grant in m_htCustAppGrants.Values)
 					{
 						foreach (CustomApplicationGrantItem appItem in grant.CustomAppGrantItems)
 						{
@@ -538,7 +538,7 @@ namespace ValleTia.UiUASAdmin
 					// A grant the group holds that is neither built in nor a custom key is still
 					// listed, checked and marked unsupported, so it is not silently dropped. This
 					// runs only when a custom grant table exists.
-					if (null == m_uasGrantsDefinition.BuiltinGrantsRoot.GetGrant(currentGrantName) && m_REMOVE_htCustAppGrants != null && !m_REMOVE_htCustAppGrants.Contains(currentGrantName))
+					if (null == m_uasGrantsDefinition.BuiltinGrantsRoot.GetGrant(currentGrantName) && m_htCustAppGrants != null && !m_htCustAppGrants.Contains(currentGrantName))
 					{
 						PropListItem list_item = new PropListItem(currentGrantName, UASStrings.GrantNotSupported, currentGrantName, string.Empty, string.Empty, false, null);
 						grantsPropCtrl1.AddListItem(PropListCtrl.PropView.PrimaryListView, list_item, CheckState.Checked);
@@ -574,9 +574,9 @@ namespace ValleTia.UiUASAdmin
 				}
 			}
 
-			if (m_REMOVE_htCustAppGrants != null)
+			if (m_htCustAppGrants != null)
 			{
-				foreach (CustomApplicationGrant grant in m_REMOVE_htCustAppGrants.Values)
+				foreach (CustomApplicationGrant grant in m_htCustAppGrants.Values)
 				{
 					foreach (CustomApplicationGrantItem item in grant.CustomAppGrantItems)
 					{
@@ -654,7 +654,7 @@ namespace ValleTia.UiUASAdmin
 				return;
 			}
 
-			NewUserForm input = new NewUserForm(true, null, null, this._users, this._specialCharValdiator);
+			NewUserForm input = new NewUserForm(true, null, null, this._users, this._specialCharValidator);
 
 			if (input.ShowDialog(this) == DialogResult.OK)
 			{
@@ -793,7 +793,7 @@ namespace ValleTia.UiUASAdmin
 			{
 				return;
 			}
-			NewUserForm input = new NewUserForm(false, user.Name, user.Password, this._users, this._specialCharValdiator);
+			NewUserForm input = new NewUserForm(false, user.Name, user.Password, this._users, this._specialCharValidator);
 
 			if (input.ShowDialog(this) == DialogResult.OK)
 			{
