@@ -59,9 +59,7 @@ namespace ValleTia.UiUASAdmin
 
             this.uasGrantListView.Columns[0].Width = 250;
 
-            // Columns[0].ListView is uasGrantListView itself, so this hooks header clicks on the
-            // primary list.
-            uasGrantListView.Columns[0].ListView.ColumnClick += new ColumnClickEventHandler(uasGrantListView_ColumnClick);
+            uasGrantListView.ColumnClick += new ColumnClickEventHandler(uasGrantListView_ColumnClick);
         }
 
 		/// <summary>
@@ -83,19 +81,19 @@ namespace ValleTia.UiUASAdmin
         /// Opens an in-place editor for the value column (sub item 1) of the secondary list;
         /// boolean values get no editor.
         /// </summary>
-        private void listViewEx1_SubItemClicked(object sender, SubItemEventArgs e)
+        private void appGrantListView_SubItemClicked(object sender, SubItemEventArgs e)
         {
             if (e.SubItem == 1)
             {
-                PropListItem PropertyListView = (PropListItem)e.Item.Tag;
-                if (PropertyListView.OptValueType == "typeBoolean")
+                PropListItem propListItem = (PropListItem)e.Item.Tag;
+                if (propListItem.OptValueType == "typeBoolean")
                 {
                     ;
                 }
-                else if (PropertyListView.OptValueType == "typeList")
+                else if (propListItem.OptValueType == "typeList")
                 {
                     comboBox.Items.Clear();
-                    foreach (string Item in PropertyListView.TypeList)
+                    foreach (string Item in propListItem.TypeList)
                     {
                         comboBox.Items.Add(Item);
                     }
@@ -116,14 +114,14 @@ namespace ValleTia.UiUASAdmin
         /// Validates the edited value by its type and stores it in the item's PropListItem. Empty
         /// text is ignored, so no value change is raised for it.
         /// </summary>
-        private void listViewEx1_SubItemEndEditing(object sender, SubItemEndEditingEventArgs e)
+        private void appGrantListView_SubItemEndEditing(object sender, SubItemEndEditingEventArgs e)
         {
             // Rejected input is blanked through e.DisplayText, yet the value-changed event below
             // still fires with the old OptValue.
             if ((e.SubItem == 1) && (e.DisplayText != String.Empty))
             {
-                PropListItem PropertyListView = (PropListItem)e.Item.Tag;
-                if (PropertyListView.OptValueType == "typeList")
+                PropListItem propListItem = (PropListItem)e.Item.Tag;
+                if (propListItem.OptValueType == "typeList")
                 {
                     try
                     {
@@ -131,12 +129,12 @@ namespace ValleTia.UiUASAdmin
                         bool found = false;
                         // Match is exact and case-sensitive; OptValue takes the list's own string
                         // instance.
-                        foreach (string orgType in PropertyListView.TypeList)
+                        foreach (string orgType in propListItem.TypeList)
                         {
                             if (e.DisplayText == orgType)
                             {
                                 found = true;
-                                PropertyListView.OptValue = orgType;
+                                propListItem.OptValue = orgType;
                                 break;
                             }
                         }
@@ -152,13 +150,13 @@ namespace ValleTia.UiUASAdmin
                         Trace.WriteLine("The value entered was not a member of the valuelist", "Debug");
                     }                    
                 }
-                else if (PropertyListView.OptValueType == "typeBoolean")
+                else if (propListItem.OptValueType == "typeBoolean")
                 {
                     try
                     {
                         // Determine whether DisplayText is parseable as a Boolean.
                         bool parsedBool = Convert.ToBoolean(e.DisplayText);
-                        PropertyListView.OptValue = parsedBool;
+                        propListItem.OptValue = parsedBool;
                     }
                     catch (FormatException)
                     {
@@ -167,7 +165,7 @@ namespace ValleTia.UiUASAdmin
                         Trace.WriteLine("The string must equal System.Boolean.TrueString or System.Boolean.FalseString.", "Debug");
                     }
                 }
-                else if (PropertyListView.OptValueType == "typeInteger")
+                else if (propListItem.OptValueType == "typeInteger")
                 {
                     try
                     {
@@ -176,11 +174,11 @@ namespace ValleTia.UiUASAdmin
                         // The range applies only when both limits are set; with one or none, any
                         // integer is stored. Example: Min "0", Max "10", input "11" blanks the
                         // text and keeps OptValue.
-                        if (PropertyListView.MinValue != null && PropertyListView.MaxValue != null)
+                        if (propListItem.MinValue != null && propListItem.MaxValue != null)
                         {
-                            if ((parseInt >= Convert.ToInt32(PropertyListView.MinValue)) && (parseInt <= Convert.ToInt32(PropertyListView.MaxValue)))
+                            if ((parseInt >= Convert.ToInt32(propListItem.MinValue)) && (parseInt <= Convert.ToInt32(propListItem.MaxValue)))
                             {
-                                PropertyListView.OptValue = parseInt;
+                                propListItem.OptValue = parseInt;
                             }
                             else
                             {
@@ -189,7 +187,7 @@ namespace ValleTia.UiUASAdmin
                         }
                         else
                         {
-                            PropertyListView.OptValue = parseInt;
+                            propListItem.OptValue = parseInt;
                         }
                     }
                     catch (Exception ex) when (ex is FormatException || ex is OverflowException)
@@ -198,16 +196,16 @@ namespace ValleTia.UiUASAdmin
                         Trace.WriteLine("The string must equal System.Integer ");
                     }
                 }
-                else  if (PropertyListView.OptValueType == "typeString") // default action take no action for type typeString, use ID from uas_properties.xml as value.
+                else  if (propListItem.OptValueType == "typeString") // default action take no action for type typeString, use ID from uas_properties.xml as value.
                 {
                     ;
                 }
 
                  // The Tag is written back on the list item as well, so a later edit of the same
                  // row starts from the updated value.
-                 this.appGrantListView.Items[e.Item.Index].Tag = PropertyListView; // Save the new value to the ListView hidden tag. This is needed to work when editing double click more than once.
+                 this.appGrantListView.Items[e.Item.Index].Tag = propListItem; // Save the new value to the ListView hidden tag. This is needed to work when editing double click more than once.
 
-                 e.Item.Tag = PropertyListView; // Save the new value to the ListView hidden tag
+                 e.Item.Tag = propListItem; // Save the new value to the ListView hidden tag
 
                  // The args passed on must be SubItemEndEditingEventArgs, since the handler casts
                  // them.
@@ -362,7 +360,7 @@ namespace ValleTia.UiUASAdmin
             {   // Behavior like a double click activation when user checks the item
                 // Calls the handler directly, so the editor opens even when editing was not
                 // enabled through EnableSecondaryListViewEditing.
-                listViewEx1_SubItemClicked(sender, new SubItemEventArgs(this.appGrantListView.Items[e.Index], 1)); // 1 is the sub itemindex of the value in the listview
+                appGrantListView_SubItemClicked(sender, new SubItemEventArgs(this.appGrantListView.Items[e.Index], 1)); // 1 is the sub itemindex of the value in the listview
             }
 
             this.SecondaryListViewIndexCheckedActivate(sender, pPropList);
@@ -383,8 +381,8 @@ namespace ValleTia.UiUASAdmin
 
                 // Each call with true adds one more handler subscription, so calling it twice
                 // raises each edit twice.
-                this.appGrantListView.SubItemClicked += new SubItemEventHandler(listViewEx1_SubItemClicked);
-                this.appGrantListView.SubItemEndEditing += new SubItemEndEditingEventHandler(listViewEx1_SubItemEndEditing);
+                this.appGrantListView.SubItemClicked += new SubItemEventHandler(appGrantListView_SubItemClicked);
+                this.appGrantListView.SubItemEndEditing += new SubItemEndEditingEventHandler(appGrantListView_SubItemEndEditing);
             }
             else
             {
@@ -393,8 +391,8 @@ namespace ValleTia.UiUASAdmin
                 this.comboBox.Show();
                 this.Controls.Remove(this.comboBox);
 
-                this.appGrantListView.SubItemClicked -= new SubItemEventHandler(listViewEx1_SubItemClicked);
-                this.appGrantListView.SubItemEndEditing -= new SubItemEndEditingEventHandler(listViewEx1_SubItemEndEditing);
+                this.appGrantListView.SubItemClicked -= new SubItemEventHandler(appGrantListView_SubItemClicked);
+                this.appGrantListView.SubItemEndEditing -= new SubItemEndEditingEventHandler(appGrantListView_SubItemEndEditing);
             }
         }
 
@@ -404,7 +402,7 @@ namespace ValleTia.UiUASAdmin
         /// </summary>
         public void GetCheckedListItems(PropView PropList, out ArrayList checkedItems)
         {
-            checkedItems = new ArrayList(); ;
+            checkedItems = new ArrayList();
             ListView.CheckedListViewItemCollection collectCheckedItems;
             if (PropList == PropView.PrimaryListView)
                  collectCheckedItems = uasGrantListView.CheckedItems;
@@ -560,9 +558,6 @@ namespace ValleTia.UiUASAdmin
         public void RemoveColumnFromPrimaryListView()
         {
             this.uasGrantListView.HeaderStyle = ColumnHeaderStyle.None;
-
-            ColumnHeader uasGrantListViewValue = new ColumnHeader();
-            uasGrantListViewValue.Text = "Value";
             this.uasGrantListView.Columns.RemoveAt(1);
         }
 
@@ -584,8 +579,6 @@ namespace ValleTia.UiUASAdmin
         public void RemoveColumnFromSecondaryListView()
         {
             this.appGrantListView.HeaderStyle =ColumnHeaderStyle.None;
-            ColumnHeader appGrantListViewValue = new ColumnHeader();
-            appGrantListViewValue.Text = "Value";
             this.appGrantListView.Columns.RemoveAt(1);
         }
 
