@@ -1187,7 +1187,7 @@ namespace ValleTia.UiUASAdmin
                         string xmlKey = xmlimporter.GetDecryptedXML(val);
 
                         importUsers = xmlimporter.LoadUsers(xmlKey, false);
-                        importGroups = xmlimporter.LoadGroups2(xmlKey, false);
+                        importGroups = xmlimporter.LoadGroupsFromCombinedFile(xmlKey, false);
                     }
                     else
                     {

@@ -168,9 +168,9 @@ namespace ValleTia.UiUASAdmin
 
             try
             {
-                XmlReader xmlReader = new XmlTextReader(new StringReader(XML_InString));
-                ((XmlTextReader)xmlReader).WhitespaceHandling = WhitespaceHandling.None;
-                ((XmlTextReader)xmlReader).XmlResolver = null;
+                XmlTextReader xmlReader = new XmlTextReader(new StringReader(XML_InString));
+                xmlReader.WhitespaceHandling = WhitespaceHandling.None;
+                xmlReader.XmlResolver = null;
 
                 Hashtable parsedGroups = new Hashtable();
                 ArrayList grantList = new ArrayList();
@@ -233,7 +233,7 @@ namespace ValleTia.UiUASAdmin
             return null;
         }
 
-        public Hashtable LoadGroups2(string XML_InString, bool validateXML)
+        public Hashtable LoadGroupsFromCombinedFile(string XML_InString, bool validateXML)
         {
             if (validateXML)
             {
@@ -246,9 +246,9 @@ namespace ValleTia.UiUASAdmin
 
             try
             {
-                XmlReader xmlReader = new XmlTextReader(new StringReader(XML_InString));
-                ((XmlTextReader)xmlReader).WhitespaceHandling = WhitespaceHandling.None;
-                ((XmlTextReader)xmlReader).XmlResolver = null;
+                XmlTextReader xmlReader = new XmlTextReader(new StringReader(XML_InString));
+                xmlReader.WhitespaceHandling = WhitespaceHandling.None;
+                xmlReader.XmlResolver = null;
 
                 Hashtable parsedGroups = new Hashtable();
                 ArrayList grantList = new ArrayList();
@@ -325,17 +325,15 @@ namespace ValleTia.UiUASAdmin
         {
             try
             {
-                XmlReader xmlReader = new XmlTextReader(new StringReader(XML_InString));
-                ((XmlTextReader)xmlReader).WhitespaceHandling = WhitespaceHandling.None;
-                ((XmlTextReader)xmlReader).XmlResolver = null;
-                string combinedFile;
+                XmlTextReader xmlReader = new XmlTextReader(new StringReader(XML_InString));
+                xmlReader.WhitespaceHandling = WhitespaceHandling.None;
+                xmlReader.XmlResolver = null;
 
                 while (xmlReader.Read())
                 {
                     if (xmlReader.NodeType == XmlNodeType.Element && xmlReader.Name == "UAS_Users")
                     {
-                        combinedFile = string.Empty;
-                        combinedFile = xmlReader.GetAttribute("combinedFile");
+                        string combinedFile = xmlReader.GetAttribute("combinedFile");
                         if (combinedFile == "true")
                             return true;
                     }
@@ -361,9 +359,9 @@ namespace ValleTia.UiUASAdmin
 
             try
             {
-                XmlReader xmlReader = new XmlTextReader(new StringReader(XML_InString));
-                ((XmlTextReader)xmlReader).WhitespaceHandling = WhitespaceHandling.None;
-                ((XmlTextReader)xmlReader).XmlResolver = null;
+                XmlTextReader xmlReader = new XmlTextReader(new StringReader(XML_InString));
+                xmlReader.WhitespaceHandling = WhitespaceHandling.None;
+                xmlReader.XmlResolver = null;
 
                 Hashtable parsedUsers = new Hashtable();
                 ArrayList groups = new ArrayList();
