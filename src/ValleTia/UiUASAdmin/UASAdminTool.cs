@@ -701,8 +701,7 @@ namespace ValleTia.UiUASAdmin
 			{
 				this.EnableOrDisableGroupControls(true);
 				// The row text is the key into the groups table.
-				object newGroup = _groups[groupsList.SelectedItems[0].Text];
-				m_currentGroup = (Group)newGroup;
+				m_currentGroup = (Group)_groups[groupsList.SelectedItems[0].Text];
 
 				// The default group cannot be renamed or removed. This runs after the controls
 				// were enabled, so it overrides them.
@@ -1184,16 +1183,16 @@ namespace ValleTia.UiUASAdmin
 
                     if (isCombinedFile)
                     {
-                        string xmlKey = xmlimporter.GetDecryptedXML(val);
+                        string decryptedXml = xmlimporter.GetDecryptedXML(val);
 
-                        importUsers = xmlimporter.LoadUsers(xmlKey, false);
-                        importGroups = xmlimporter.LoadGroupsFromCombinedFile(xmlKey, false);
+                        importUsers = xmlimporter.LoadUsers(decryptedXml, false);
+                        importGroups = xmlimporter.LoadGroupsFromCombinedFile(decryptedXml, false);
                     }
                     else
                     {
-                        string xmlKey = xmlimporter.GetDecryptedXML(val);
+                        string decryptedXml = xmlimporter.GetDecryptedXML(val);
 
-                        importUsers = xmlimporter.LoadUsers(xmlKey, true);
+                        importUsers = xmlimporter.LoadUsers(decryptedXml, true);
                     }
                 }
 
@@ -1235,14 +1234,12 @@ namespace ValleTia.UiUASAdmin
                 return;
 
             }
-            catch (IOException ioex)
+            catch (IOException)
             {
-                string message = ioex.Message;
                 ShowErrorMessageBox("FileErrorImportUser");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message;
                 ShowErrorMessageBox("FileErrorImportUser");
             }
         }
@@ -1380,7 +1377,7 @@ namespace ValleTia.UiUASAdmin
 
                 for (int i = 1; i < returnGroups.Count; i++)
                 {
-                    returnSTR = returnSTR + ", " + (string) returnGroups[i];
+                    returnSTR = returnSTR + ", " + returnGroups[i];
                 }
             }
             return returnSTR;
@@ -1460,8 +1457,7 @@ namespace ValleTia.UiUASAdmin
 
             foreach (Group group in this._groups.Values)
             {
-                CheckState check_state = (m_currentUser.Groups.Contains(group.Name)) ? CheckState.Checked : CheckState.Unchecked;
-                if (check_state == CheckState.Checked)
+                if (m_currentUser.Groups.Contains(group.Name))
                 {
                     foreach (string grantName in group.Grants)
                     {
@@ -1490,12 +1486,12 @@ namespace ValleTia.UiUASAdmin
 
         public static void ShowErrorMessageBoxFormat(string msg, int format)
         {
-            System.Windows.Forms.MessageBox.Show((string.Format(UASStrings.ResourceManager.GetString(msg), format)), AppConfiguration.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+            System.Windows.Forms.MessageBox.Show(string.Format(UASStrings.ResourceManager.GetString(msg), format), AppConfiguration.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
         }
 
         public static void ShowErrorMessageBox(string msg)
         {
-            System.Windows.Forms.MessageBox.Show((UASStrings.ResourceManager.GetString(msg)), AppConfiguration.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+            System.Windows.Forms.MessageBox.Show(UASStrings.ResourceManager.GetString(msg), AppConfiguration.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
         }
 
 		private void grantsPropCtrl1_SecondaryListViewIndexChecked(object sender, PropListCheckEventArgs e)
