@@ -3,8 +3,6 @@ using System.Drawing;
 
 using System.Windows.Forms;
 
-using Ima = System.Drawing.Image;
-
 namespace ListViewEx
 {
 	#region ListViewEx

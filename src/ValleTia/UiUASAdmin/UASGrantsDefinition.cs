@@ -709,13 +709,10 @@ namespace ValleTia.UiUASAdmin
         private string RemoveTabsAndWhitespaces(string str)
         {
             string newStr = string.Empty;
-            // Convert.ToInt32 on a char gives its code, so these are simply '\n' and '\t'.
-            char newLine = (char)Convert.ToInt32('\n');
-            char tab = (char)Convert.ToInt32('\t');
 
             foreach (char c in str)
             {
-                if (c != newLine && c != tab)
+                if (c != '\n' && c != '\t')
                 {
                     newStr += c;
                 }
